@@ -202,6 +202,7 @@ namespace LogViewUI
 
         private void __Click(object sender, RoutedEventArgs e)
         {
+            this.WindowState = WindowState.Minimized;
         }
 
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

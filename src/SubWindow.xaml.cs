@@ -15,5 +15,15 @@ namespace LogViewUI
         {
             InitializeComponent();
         }
+
+        private void x_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+
+        private void __Click(object sender, RoutedEventArgs e)
+        {
+            this.WindowState = WindowState.Minimized;
+        }
     }
 }
