@@ -72,8 +72,9 @@ namespace LogViewUI
                                 fomartIndex = GetLogFormatIndex(line);
                             }
                         }
-                        // Lines starting with '#' are directives, not entries.
-                        if (line.IndexOf('#') != 0)
+                        // Lines starting with '#' are directives, not entries; rows before the Fields header
+                        // have no column map and are skipped.
+                        if (fomartIndex != null && line.IndexOf('#') != 0)
                         {
                             string[] items = line.Split(' ');
                             // Rows whose column count differs from the header are dropped, so a
@@ -95,8 +96,8 @@ namespace LogViewUI
                                     log.DateTime = Convert.ToDateTime(items[fomartIndex.Date] + " " + items[fomartIndex.Time]).AddHours(8).ToString("yyyy-MM-dd HH:mm:ss");
                                     // An index of 0 counts as "no such column" here and for every
                                     // optional field below. "-" marks an empty field in W3C logs.
-                                    if (fomartIndex.Host != 0) { log.Host = items[fomartIndex.Host].Replace("-", ""); }
-                                    if (fomartIndex.UrlParams != 0) { log.UrlParams = items[fomartIndex.UrlParams].Replace("-", ""); }
+                                    if (fomartIndex.Host != 0) { log.Host = items[fomartIndex.Host] == "-" ? "" : items[fomartIndex.Host]; }
+                                    if (fomartIndex.UrlParams != 0) { log.UrlParams = items[fomartIndex.UrlParams] == "-" ? "" : items[fomartIndex.UrlParams]; }
                                     if (fomartIndex.Sip != 0) { log.Sip = items[fomartIndex.Sip]; }
                                     if (!string.IsNullOrEmpty(log.Host))
                                     {
