@@ -14,11 +14,7 @@ namespace LogViewUI
             }
             _contentLoaded = true;
             this.StartupUri = new System.Uri("MainWindow.xaml", System.UriKind.Relative);
-            System.Uri resourceLocater = new System.Uri("/LogViewUI;component/app.xaml", System.UriKind.Relative);
-    #line 1 "..\..\App.xaml"
-    #line default
-    #line hidden
-            System.Windows.Application.LoadComponent(this, resourceLocater);
+            System.Windows.Application.LoadComponent(this, new System.Uri("/LogViewUI;component/app.xaml", System.UriKind.Relative));
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
