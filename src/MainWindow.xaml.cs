@@ -161,8 +161,7 @@ namespace LogViewUI
             ofd.InitialDirectory = @"c:\windows\system32\Logfiles\W3SVC1";
             ofd.Multiselect = false;
             bool? result = ofd.ShowDialog();
-            // GetValueOrDefault is already false for null.
-            if (result.GetValueOrDefault() && result != null)
+            if (result.GetValueOrDefault())
             {
                 Label1.Content = ofd.SafeFileName;
                 // Content shows only the file name; Tag keeps the full path read by button2_Click.
